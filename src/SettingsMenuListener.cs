@@ -1,0 +1,138 @@
+using UnityEngine;
+public class SettingsMenuListener : MonoBehaviour {
+
+	public GameObject musicStatus,shareStatus,selectedTeam;
+	private bool isKnockoutAlertDialog=false;
+	
+	void Start () {
+	
+		Debug.Log(this);
+		
+		Debug.Log("settings menu called. ");
+	
+		if(GameConstants.mySelectedTeam==string.Empty){
+			selectedTeam.SetActive(false);
+		}else{
+			selectedTeam.GetComponent<UISprite>().spriteName=GameConstants.mySelectedTeam;
+			}
+		if(ControllerScript.isFacebookSharingEnabled()){
+			shareStatus.gameObject.GetComponent<UISprite>().spriteName="BtnOn";
+		}else{
+			shareStatus.gameObject.GetComponent<UISprite>().spriteName="BtnOff";
+			}
+		
+		if(ControllerScript.isSoundOn()){
+			musicStatus.gameObject.GetComponent<UISprite>().spriteName="BtnOn";
+		}else{
+			musicStatus.gameObject.GetComponent<UISprite>().spriteName="BtnOff";
+			}
+	}
+	
+	void OnClick() {      
+    }
+
+	public void ResetKnockout(){
+	
+		isKnockoutAlertDialog=true;
+		AlertDialogManager.AlertDialogConfirmButtonClicked+=AlertDialogConfirmButtonClicked;
+		AlertDialogManager.AlertDialogCancelButtonClicked+=AlertDialogCancelButtonClicked;
+		AlertDialogManager.descriptionText="All your progress will be lost ? ";
+		AlertDialogManager.enableCloseButton=true;
+		Instantiate(Resources.Load("SubMenus/AlertDialog"));
+
+	}
+	
+	public void ResetTournament(){
+	
+		isKnockoutAlertDialog=false;
+		AlertDialogManager.AlertDialogConfirmButtonClicked+=AlertDialogConfirmButtonClicked;
+		AlertDialogManager.AlertDialogCancelButtonClicked+=AlertDialogCancelButtonClicked;
+		AlertDialogManager.descriptionText="All your progress will be lost ? ";
+		AlertDialogManager.enableCloseButton=true;
+		Instantiate(Resources.Load("SubMenus/AlertDialog"));
+	
+	}
+	
+	public void CloseDialog(){
+	
+		Destroy(transform.root.gameObject);
+	
+	}
+
+	public void MusicStatus(){
+	
+		if(musicStatus.gameObject.GetComponent<UISprite>().spriteName=="BtnOn"){
+		
+			musicStatus.gameObject.GetComponent<UISprite>().spriteName="BtnOff";
+			ControllerScript.toggleSoundOnOff(false);
+		
+		}else{
+		
+			musicStatus.gameObject.GetComponent<UISprite>().spriteName="BtnOn";
+			ControllerScript.toggleSoundOnOff(true);
+			
+		}
+	
+	}
+	
+	public void facebookShareStatus(){
+	
+		if(shareStatus.gameObject.GetComponent<UISprite>().spriteName=="BtnOn"){
+			
+			shareStatus.gameObject.GetComponent<UISprite>().spriteName="BtnOff";
+			ControllerScript.toggleFacebookSharingOnOff(0);
+		
+		}else{
+		
+			shareStatus.gameObject.GetComponent<UISprite>().spriteName="BtnOn";
+			ControllerScript.toggleFacebookSharingOnOff(1);
+			
+		}
+
+	}
+
+	public void RestorePurchases(){
+	
+	}
+
+	public void OpenTutorial(){
+		Instantiate(Resources.Load("SubMenus/TutorialMenu"));
+	}
+	
+	public void OpenLeaderboard(){
+	
+	}
+	
+	private void AlertDialogConfirmButtonClicked(){
+	
+		if(isKnockoutAlertDialog){
+			GameConstants.SaveKnockoutStaticVariablesValue();
+		}else{
+			GameConstants.SavetournamentStaticVariablesValue();
+		}
+		MenuManager.state = MenuManager.MenuState.SETTING_MENU;
+	
+	}
+	private void AlertDialogCancelButtonClicked(){
+		if(isKnockoutAlertDialog){
+			GameConstants.KnockoutQuitAndResetStaticVariables();
+		}else{
+			GameConstants.tournamentQuitAndResetStaticVariables();
+		}
+		MenuManager.state = MenuManager.MenuState.SETTING_MENU;
+	}
+	
+	public void ChangeTeam(){
+	
+			MenuManager.state=MenuManager.MenuState.TEAM_SELECTION_MENU;
+			Instantiate(Resources.Load("Menus/TeamSelectMenu"));
+			
+			MenuManager.previousState = MenuManager.MenuState.SETTING_MENU;
+			Destroy(transform.root.gameObject);
+			GameObject mainMenu=UnityEngine.GameObject.FindGameObjectWithTag("MainMenu");
+			if(mainMenu!=null){
+				Destroy(mainMenu);
+			}
+		}
+
+	}
