@@ -21,7 +21,7 @@ public class ControllerScript : MonoBehaviour
 	public static void LoadGamePlayScene(){
 
 		Instantiate (Resources.Load ("SubMenus/LoadingMenu"));
-		Application.LoadLevelAsync("Football_match");
+		Application.LoadLevelAsync("Football_Match");
 	}
 	public static string[] getArrayOfTeams(){
 		return new[]{"PAK","BRA","CAN","CHN","COL",

@@ -160,8 +160,8 @@ public class Player_Script : MonoBehaviour {
 			// OwnPlayGetBall flag.
 			if (distanceFromBall <= GameDifficultyParameters.minDistanceFromBall && 
 				sphere.owner==null && 
-			    ownGoalKeeper.GetComponent<GoalKeeper_Script>().state==GoalKeeper_Script.GoalKp_State.RESTING &&
-			    opponentGoalKeeper.GetComponent<GoalKeeper_Script>().state==GoalKeeper_Script.GoalKp_State.RESTING) {
+			    ownGoalKeeper.GetComponent<GoalKeeper_Script>().state==GoalKeeper_Script.GoalKeeper_State.RESTING &&
+			    opponentGoalKeeper.GetComponent<GoalKeeper_Script>().state==GoalKeeper_Script.GoalKeeper_State.RESTING) {
 				if(sphere.owner==null && GameDifficultyParameters.OwnPlayGetBall) {
 					Debug.Log("No Other player in the same state");
 					state=Player_State.GET_BALL;

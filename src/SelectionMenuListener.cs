@@ -84,7 +84,7 @@ public class SelectionMenuListener : MonoBehaviour
 		GameModeManager.mode = GameModeManager.GameMode.TRAINING;
 	
 		Instantiate (Resources.Load ("SubMenus/LoadingMenu"));
-		Application.LoadLevelAsync ("Football_match");
+		Application.LoadLevelAsync ("Football_Match");
 		
 	}
 

@@ -71,7 +71,7 @@ public class TeamSelectionMenuListener : MainMenuListener{
 		if(MenuManager.previousState == MenuManager.MenuState.SETTING_MENU){// back when cliked from settings menu
 			Instantiate(Resources.Load("SubMenus/SettingsMenu"));
 			Instantiate(Resources.Load("Menus/MainMenu"));
-		}else if(MenuManager.previousState == MenuManager.MenuState.MAINMENU){// back when cliked from main menu
+		}else if(MenuManager.previousState == MenuManager.MenuState.MAIN_MENU){// back when cliked from main menu
 			Instantiate(Resources.Load("Menus/MainMenu"));
 		}else{// back when cliked from selection menu
 			Instantiate(Resources.Load("Menus/SelectionMenu"));

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class AdConstants
+{
+	public enum States
+	{
+		OnMainMenu,
+		OnMoreGames,
+		OnPause,
+		OnPlaying,
+		OnGameOver,
+		OnHalfSummaryMenu
+	};
+
+	public static States currentState = States.OnMainMenu;
+}
