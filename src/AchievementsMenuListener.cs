@@ -51,7 +51,7 @@ public class AchievementsMenuListener : MonoBehaviour
 						totalMatchesPlayed.text = "" + totalMatchesPlayedint;
 				}
 				
-				if (MenuManager.previousState == MenuManager.MenuState.SELECTION_MENU) {
+				if (MenuManager.previousState == MenuManager.MenuState.MAIN_MENU) {
 						nextBtn.SetActive (false);
 				}
 		}
@@ -67,7 +67,7 @@ public class AchievementsMenuListener : MonoBehaviour
 
 		public void backButtonClicked ()
 		{
-				if (MenuManager.previousState == MenuManager.MenuState.SELECTION_MENU) {
+				if (MenuManager.previousState == MenuManager.MenuState.MAIN_MENU) {
 						MenuManager.state = MenuManager.MenuState.MAIN_MENU;
 						MenuManager.previousState = MenuManager.MenuState.ACHIEVEMENT_MENU;
 						GameObject UI = GameObject.FindGameObjectWithTag ("UI");

@@ -37,6 +37,6 @@ public class GameModeManager
 		} else if (matchesLeft == 3) {
 			return "QUARTER FINAL";
 		}
-		return "ROUND " + (matchNumber + 1);
+		return "ROUND OF " + (1 << matchesLeft);
 	}
 }

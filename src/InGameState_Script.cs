@@ -312,9 +312,9 @@ public class InGameState_Script : MonoBehaviour
 		placeBall (setPieceSpot);
 		Transform taker = candidateToThrowIn.transform;
 		Vector3 way = new Vector3 (setPieceSpot.x - taker.position.x, 0, setPieceSpot.z - taker.position.z);
-		if (way.magnitude > sphere.distanceFromOwner) {
+		if (way.magnitude > sphere.distanceFromOwner + 0.05f) {
 			taker.LookAt (new Vector3 (setPieceSpot.x, taker.position.y, setPieceSpot.z));
-			taker.position += taker.forward * Mathf.Min (way.magnitude, 6 * Time.deltaTime);
+			taker.position += taker.forward * Mathf.Min (way.magnitude - sphere.distanceFromOwner, 6 * Time.deltaTime);
 			return;
 		}
 		// he holds the ball facing the field: to the centre for a throw-in, to the goal area for a corner

@@ -11,7 +11,7 @@ public class Sphere : MonoBehaviour
 	public bool pressiPhoneShootButtonEnded = false;
 
 	public InGameState_Script inGame;
-	public float distanceFromOwner = 0.6f;
+	public float distanceFromOwner = 0.8f;
 
 	private GameObject[] players;
 

@@ -16,7 +16,7 @@ public class TeamSelectionMenuListener : MainMenuListener{
 
 		arrayOfTeamLogo= ControllerScript.getArrayOfTeams();
 		
-		if(GameConstants.mySelectedTeam==null){
+		if(GameConstants.mySelectedTeam==string.Empty){
 			GameConstants.mySelectedTeam=arrayOfTeamLogo[0];	
 		}
 		team1Logo.spriteName=GameConstants.mySelectedTeam;
@@ -94,7 +94,11 @@ public class TeamSelectionMenuListener : MainMenuListener{
 
 		}else if(!prevSelectedTeam.Equals(GameConstants.mySelectedTeam)){
 		
-				OpenSelectionMenu();
+				AlertDialogManager.AlertDialogConfirmButtonClicked+=AlertDialogConfirmButtonClicked;
+				AlertDialogManager.AlertDialogCancelButtonClicked+=AlertDialogCancelButtonClicked;
+				AlertDialogManager.descriptionText="Change your team to "+GameConstants.mySelectedTeam+"? Your knockout and tournament progress will be lost.";
+				AlertDialogManager.enableCloseButton=true;
+				Instantiate(Resources.Load("SubMenus/AlertDialog"));
 				Debug.Log(" -------------- 2 --------------");
 			
 			
