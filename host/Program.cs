@@ -30,7 +30,8 @@ class Program
 		PlayerPrefs.Save();
 	}
 
-	// Runs one command; every command but show, frames and quit is followed by one frame.
+	// Runs one command; every command but show, frames and quit is followed by one frame (two when it loads
+	// a scene, so that the new scene's menu has started).
 	static bool Run(string[] words)
 	{
 		string name = words.Length > 1 ? words[1] : "";
@@ -61,7 +62,9 @@ class Program
 				Console.WriteLine("commands: click NAME, frames N, key NAME down|up, axis H V, touch NAME stationary|ended, show, quit");
 				return true;
 		}
+		string scene = Application.loadedLevelName;
 		Engine.Frame();
+		if (scene != Application.loadedLevelName) Engine.Frame();
 		return true;
 	}
 }

@@ -215,8 +215,10 @@ public class InGameState_Script : MonoBehaviour
 	{
 		if (waitingToStealBall > 0) {
 			waitingToStealBall -= Time.deltaTime;
-			if (waitingToStealBall <= 0) {
-				setStates (oponents, Player_Script.Player_State.MOVE_AUTOMATIC);
+			foreach (GameObject oponent in oponents) {
+				if (waitingToStealBall <= 0 && oponent.GetComponent<Player_Script> ().state == Player_Script.Player_State.WAITING_TO_STOLE_BALL) {
+					oponent.GetComponent<Player_Script> ().state = Player_Script.Player_State.MOVE_AUTOMATIC;
+				}
 			}
 			return;
 		}

@@ -23,6 +23,7 @@ public abstract class GameTest
 		GameConstants.knockoutMatchNumber = 0;
 		GameConstants.knockoutPlayingTeams.Clear();
 		GameConstants.tournamentPlayingTeams.Clear();
+		GameDifficultyParameters.oppenentPlayerWaitingToStoleBall = true;
 		Application.LoadLevel("MainMenuScene");
 		Frames(2);
 	}
