@@ -33,9 +33,12 @@ public class MatchViews
 		GameObject visitingKeeper = Keeper ("GoalKeeper_Oponent", 49, sphere);
 		Area ("AreaLocal", -42);
 		Area ("AreaVisiting", 42);
+		// each side shoots at a target inside a post of the goal it attacks
+		Transform[] localGoal = { Place (Views.Node ("GoalLocal", null), new Vector3 (0, 0, -50)).transform, Place (Views.Node ("GoalTargetLocal", null), new Vector3 (2.5f, 1, -50)).transform };
+		Transform[] visitingGoal = { Place (Views.Node ("GoalVisiting", null), new Vector3 (0, 0, 50)).transform, Place (Views.Node ("GoalTargetVisiting", null), new Vector3 (2.5f, 1, 50)).transform };
 		for (int i = 0; i < teamPlaces.Length; i++) {
-			Player ("Player" + (i + 1), "PlayerTeam1", teamPlaces [i], inGame, localKeeper, visitingKeeper);
-			Player ("Oponent" + (i + 1), "OponentTeam", new Vector3 (-teamPlaces [i].x, teamPlaces [i].y, -teamPlaces [i].z), inGame, visitingKeeper, localKeeper);
+			Player ("Player" + (i + 1), "PlayerTeam1", teamPlaces [i], inGame, localKeeper, visitingKeeper, visitingGoal);
+			Player ("Oponent" + (i + 1), "OponentTeam", new Vector3 (-teamPlaces [i].x, teamPlaces [i].y, -teamPlaces [i].z), inGame, visitingKeeper, localKeeper, localGoal);
 		}
 
 		Hud (inGame, ball);
@@ -65,8 +68,7 @@ public class MatchViews
 		box.gameObject.AddComponent<Area_Script> ();
 	}
 
-	// each side attacks the goal behind the other side's keeper, shooting at a target inside a post
-	static void Player (string name, string tag, Vector3 place, InGameState_Script inGame, GameObject ownKeeper, GameObject opponentKeeper)
+	static void Player (string name, string tag, Vector3 place, InGameState_Script inGame, GameObject ownKeeper, GameObject opponentKeeper, Transform[] goal)
 	{
 		GameObject node = Place (Views.Node (name, null, tag), place);
 		node.AddComponent<Animation> ();
@@ -77,9 +79,8 @@ public class MatchViews
 		player.inGame = inGame;
 		player.ownGoalKeeper = ownKeeper;
 		player.opponentGoalKeeper = opponentKeeper;
-		float goalLine = opponentKeeper.transform.position.z > 0 ? 50 : -50;
-		player.goalPosition = Place (Views.Node ("Goal", node), new Vector3 (0, 0, goalLine)).transform;
-		player.goalTargetKickPosition = Place (Views.Node ("GoalTarget", node), new Vector3 (2.5f, 1, goalLine)).transform;
+		player.goalPosition = goal [0];
+		player.goalTargetKickPosition = goal [1];
 		player.headTransform = Place (Views.Node ("Head", node), place + new Vector3 (0, 1.7f, 0)).transform;
 		player.groundEntryGatePosition = inGame.groundEntryGatePosition;
 	}

@@ -41,7 +41,6 @@ namespace UnityEngine
 		{
 			Time.unscaledDeltaTime = 1 / 60f;
 			Time.deltaTime = Time.timeScale / 60f;
-			Time.time += Time.deltaTime;
 			RunInvokes();
 			Physics.Step();
 			List<MonoBehaviour> live = Behaviours();
@@ -225,7 +224,7 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		public static float timeScale = 1, deltaTime, unscaledDeltaTime, time;
+		public static float timeScale = 1, deltaTime, unscaledDeltaTime;
 	}
 
 	public static class Application

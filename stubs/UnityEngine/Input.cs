@@ -5,9 +5,9 @@ using System.IO;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None, A, Space, LeftAlt, Escape }
+	public enum KeyCode { Space, LeftAlt, Escape }
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Stationary, Ended }
 
 	public struct Touch
 	{
@@ -80,7 +80,6 @@ namespace UnityEngine
 		}
 
 		public static int GetInt(string key, int defaultValue) { string v; return Values.TryGetValue(key, out v) ? int.Parse(v) : defaultValue; }
-		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static void SetInt(string key, int value) { Values[key] = value.ToString(); }
 		public static string GetString(string key, string defaultValue) { string v; return Values.TryGetValue(key, out v) ? v : defaultValue; }
 		public static void SetString(string key, string value) { Values[key] = value; }

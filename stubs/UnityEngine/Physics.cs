@@ -30,8 +30,6 @@ namespace UnityEngine
 	{
 		public Collider collider;
 		public Rigidbody rigidbody;
-		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	static class Physics
