@@ -43,7 +43,7 @@ public class MatchViews
 
 		Hud (inGame, ball);
 		SoundEffects ();
-		Views.Node ("UI Root", null, "UI").AddComponent<AdController> ();
+		Views.Add<AdController> (null, "UI Root", "UI");
 	}
 
 	static GameObject Place (GameObject node, Vector3 position)
@@ -87,7 +87,7 @@ public class MatchViews
 
 	static void Hud (InGameState_Script inGame, GameObject ball)
 	{
-		HudButtonListener hud = Views.Node ("HUD", null).AddComponent<HudButtonListener> ();
+		HudButtonListener hud = Views.Add<HudButtonListener> (null, "HUD");
 		GameObject root = hud.gameObject;
 		hud.sphere = inGame.sphere;
 		inGame.hud = hud;
@@ -116,7 +116,7 @@ public class MatchViews
 		TouchButton ("ShootTouchButton", 860).AddComponent<Shoot_Script> ().sphere = ball;
 		TouchButton ("SprintTouchButton", 740).AddComponent<Sprint_Script> ();
 
-		ReplayCameraManagerScript replay = Views.Node ("ReplayCameraManager", null, "ReplayCameraManager").AddComponent<ReplayCameraManagerScript> ();
+		ReplayCameraManagerScript replay = Views.Add<ReplayCameraManagerScript> (null, "ReplayCameraManager", "ReplayCameraManager");
 		replay.cameraTeam1 = ReplayCamera ("ReplayCameraTeam1", replay.gameObject);
 		replay.cameraTeam2 = ReplayCamera ("ReplayCameraTeam2", replay.gameObject);
 		replay.scoreHUD = scores;
@@ -162,7 +162,7 @@ public class MatchViews
 
 	public static GameObject PauseMenu ()
 	{
-		PauseMenuListener menu = Views.Node ("PauseMenu", null).AddComponent<PauseMenuListener> ();
+		PauseMenuListener menu = Views.Add<PauseMenuListener> (null, "PauseMenu");
 		GameObject root = menu.gameObject;
 		Views.Button (root, "ResumeButton", menu.ResumeButtonClicked);
 		menu.musicStatus = Views.Button (root, "PauseMusicButton", menu.MusicStatus);
@@ -173,7 +173,7 @@ public class MatchViews
 
 	public static GameObject SummaryMenu ()
 	{
-		SummaryMenuManager menu = Views.Node ("SummaryMenu", null).AddComponent<SummaryMenuManager> ();
+		SummaryMenuManager menu = Views.Add<SummaryMenuManager> (null, "SummaryMenu");
 		GameObject root = menu.gameObject;
 		menu.background = Views.Sprite (root, "Background", "summaryBackground").gameObject;
 		menu.title = Views.Label (root, "Title");
@@ -196,7 +196,7 @@ public class MatchViews
 
 	public static GameObject MatchEndMenu_Quick ()
 	{
-		MatchEndMenuManager menu = Views.Node ("MatchEndMenu_Quick", null).AddComponent<MatchEndMenuManager> ();
+		MatchEndMenuManager menu = Views.Add<MatchEndMenuManager> (null, "MatchEndMenu_Quick");
 		GameObject root = menu.gameObject;
 		UILabel[] labels = ResultLabels (root);
 		menu.goalsLabel = labels [0];
@@ -213,7 +213,7 @@ public class MatchViews
 
 	public static GameObject MatchEndMenu_Knockout ()
 	{
-		KnockoutMatchEndMenuManager menu = Views.Node ("MatchEndMenu_Knockout", null).AddComponent<KnockoutMatchEndMenuManager> ();
+		KnockoutMatchEndMenuManager menu = Views.Add<KnockoutMatchEndMenuManager> (null, "MatchEndMenu_Knockout");
 		GameObject root = menu.gameObject;
 		UILabel[] labels = ResultLabels (root);
 		menu.goalsLabel = labels [0];
@@ -235,7 +235,7 @@ public class MatchViews
 
 	public static GameObject MatchEndMenu_Tournament ()
 	{
-		LostMenuListener menu = Views.Node ("MatchEndMenu_Tournament", null).AddComponent<LostMenuListener> ();
+		LostMenuListener menu = Views.Add<LostMenuListener> (null, "MatchEndMenu_Tournament");
 		Logos (menu.gameObject);
 		Views.Button (menu.gameObject, "QuitButton", menu.QuitTournament);
 		return menu.gameObject;

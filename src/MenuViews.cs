@@ -8,7 +8,7 @@ public class MenuViews
 		GameObject music = Views.Node ("MenuMusic", null, "BGMController");
 		music.AddComponent<AudioSource> ();
 		music.AddComponent<MenuMusicController> ();
-		Views.Node ("GoogleAnalytics", null).AddComponent<GoogleAnalytics> ();
+		Views.Add<GoogleAnalytics> (null, "GoogleAnalytics");
 		GameObject ui = Views.Node ("UI Root", null, "UI");
 		ui.AddComponent<AdController> ();
 		ui.AddComponent<LevelSelectionManager> ();
@@ -18,7 +18,7 @@ public class MenuViews
 
 	public static GameObject MainMenu ()
 	{
-		MainMenuListener menu = Views.Node ("MainMenu", null, "MainMenu").AddComponent<MainMenuListener> ();
+		MainMenuListener menu = Views.Add<MainMenuListener> (null, "MainMenu", "MainMenu");
 		GameObject root = menu.gameObject;
 		Views.Button (root, "PlayButton", menu.PlayButtonClicked);
 		Views.Button (root, "SettingsButton", menu.SettingsButtonClicked);
@@ -54,7 +54,7 @@ public class MenuViews
 
 	public static GameObject TeamSelectMenu ()
 	{
-		TeamSelectionMenuListener menu = Views.Node ("TeamSelectMenu", null).AddComponent<TeamSelectionMenuListener> ();
+		TeamSelectionMenuListener menu = Views.Add<TeamSelectionMenuListener> (null, "TeamSelectMenu");
 		GameObject root = menu.gameObject;
 		menu.team1Logo = Views.Sprite (root, "Team1Logo");
 		menu.teamName = Views.Label (root, "TeamName");
@@ -72,7 +72,7 @@ public class MenuViews
 
 	public static GameObject SelectionMenu ()
 	{
-		SelectionMenuListener menu = Views.Node ("SelectionMenu", null, "SelectionMenu").AddComponent<SelectionMenuListener> ();
+		SelectionMenuListener menu = Views.Add<SelectionMenuListener> (null, "SelectionMenu", "SelectionMenu");
 		GameObject root = menu.gameObject;
 		GameObject items = menu.menuItemsWidget = Views.Node ("MenuItems", root);
 		Views.Button (items, "QuickMatchButton", menu.OpenQucikGame);
@@ -88,7 +88,7 @@ public class MenuViews
 
 	public static GameObject StadiumSelectMenu ()
 	{
-		StadiumSelectionMenu menu = Views.Node ("StadiumSelectMenu", null, "StadiumSelectionMenu").AddComponent<StadiumSelectionMenu> ();
+		StadiumSelectionMenu menu = Views.Add<StadiumSelectionMenu> (null, "StadiumSelectMenu", "StadiumSelectionMenu");
 		GameObject root = menu.gameObject;
 		GameObject items = menu.menuItemsWidget = Views.Node ("MenuItems", root);
 		menu.stadiumNameLabel = Views.Label (root, "StadiumName");
@@ -102,7 +102,7 @@ public class MenuViews
 
 	public static GameObject VersusMenu ()
 	{
-		VersusMenuListener menu = Views.Node ("VersusMenu", null).AddComponent<VersusMenuListener> ();
+		VersusMenuListener menu = Views.Add<VersusMenuListener> (null, "VersusMenu");
 		GameObject root = menu.gameObject;
 		Views.Label (root, "Team1Name").gameObject.AddComponent<HudScript> ();
 		Views.Label (root, "Team2Name").gameObject.AddComponent<HudScript> ();
@@ -112,7 +112,7 @@ public class MenuViews
 
 	public static GameObject PlayerAchievementsMenu ()
 	{
-		AchievementsMenuListener menu = Views.Node ("PlayerAchievementsMenu", null).AddComponent<AchievementsMenuListener> ();
+		AchievementsMenuListener menu = Views.Add<AchievementsMenuListener> (null, "PlayerAchievementsMenu");
 		GameObject root = menu.gameObject;
 		GameObject items = menu.menuItemsWidget = Views.Node ("MenuItems", root);
 		menu.percentageSliderLabel = Views.Label (items, "WinPercentage");
@@ -135,7 +135,7 @@ public class MenuViews
 
 	public static GameObject KnockoutLevelsMenu ()
 	{
-		KnockoutLevelsMenuManager menu = Views.Node ("KnockoutLevelsMenu", null).AddComponent<KnockoutLevelsMenuManager> ();
+		KnockoutLevelsMenuManager menu = Views.Add<KnockoutLevelsMenuManager> (null, "KnockoutLevelsMenu");
 		GameObject root = menu.gameObject;
 		GameObject items = menu.menuItemsWidget = Views.Node ("MenuItems", root);
 		menu.matchTitleLabel = Views.Label (root, "MatchTitle");
@@ -153,7 +153,7 @@ public class MenuViews
 
 	public static GameObject TournamentLevelsMenu ()
 	{
-		MainMenuListener menu = Views.Node ("TournamentLevelsMenu", null).AddComponent<MainMenuListener> ();
+		MainMenuListener menu = Views.Add<MainMenuListener> (null, "TournamentLevelsMenu");
 		GameObject root = menu.gameObject;
 		root.AddComponent<TorunametManagerScript> ();
 		menu.moreGamesButton = Views.Button (root, "MoreGamesButton", menu.MoreGamesButtonClicked);
@@ -164,7 +164,7 @@ public class MenuViews
 
 	public static GameObject MapSelectionMenu ()
 	{
-		MapSelectionMenuListener menu = Views.Node ("MapSelectionMenu", null).AddComponent<MapSelectionMenuListener> ();
+		MapSelectionMenuListener menu = Views.Add<MapSelectionMenuListener> (null, "MapSelectionMenu");
 		GameObject root = menu.gameObject;
 		Views.Button (root, "Continent1Button", menu.oneButtonClicked);
 		Views.Button (root, "Continent2Button", menu.twoButtonClicked);
@@ -178,7 +178,7 @@ public class MenuViews
 
 	public static GameObject CountrySelectionMenu ()
 	{
-		CountrySelectionMenuListener menu = Views.Node ("CountrySelectionMenu", null).AddComponent<CountrySelectionMenuListener> ();
+		CountrySelectionMenuListener menu = Views.Add<CountrySelectionMenuListener> (null, "CountrySelectionMenu");
 		GameObject root = menu.gameObject;
 		menu.countryButtonsParent = Views.Node ("Countries", root);
 		for (int i = 1; i <= 4; i++) {
@@ -192,7 +192,7 @@ public class MenuViews
 
 	public static GameObject SettingsMenu ()
 	{
-		SettingsMenuListener menu = Views.Node ("SettingsMenu", null).AddComponent<SettingsMenuListener> ();
+		SettingsMenuListener menu = Views.Add<SettingsMenuListener> (null, "SettingsMenu");
 		GameObject root = menu.gameObject;
 		menu.musicStatus = Views.Button (root, "MusicButton", menu.MusicStatus);
 		menu.shareStatus = Views.Button (root, "ShareButton", menu.facebookShareStatus);
@@ -209,7 +209,7 @@ public class MenuViews
 
 	public static GameObject AlertDialog ()
 	{
-		AlertDialogManager dialog = Views.Node ("AlertDialog", null).AddComponent<AlertDialogManager> ();
+		AlertDialogManager dialog = Views.Add<AlertDialogManager> (null, "AlertDialog");
 		GameObject root = dialog.gameObject;
 		dialog.descriptionLabel = Views.Label (root, "Description");
 		Views.Button (root, "ConfirmButton", dialog.confirmButtonClicked);
@@ -219,7 +219,7 @@ public class MenuViews
 
 	public static GameObject CoinsAlertDialog ()
 	{
-		CoinsAlertMenuListener dialog = Views.Node ("CoinsAlertDialog", null).AddComponent<CoinsAlertMenuListener> ();
+		CoinsAlertMenuListener dialog = Views.Add<CoinsAlertMenuListener> (null, "CoinsAlertDialog");
 		GameObject body = dialog.alertBoxBody = Views.Node ("AlertBoxBody", dialog.gameObject);
 		dialog.itemNameLabel = Views.Label (body, "ItemName");
 		dialog.itemCostLabel = Views.Label (body, "ItemCost");
@@ -232,14 +232,14 @@ public class MenuViews
 
 	public static GameObject Toast ()
 	{
-		ToastDialogManager toast = Views.Node ("Toast", null).AddComponent<ToastDialogManager> ();
+		ToastDialogManager toast = Views.Add<ToastDialogManager> (null, "Toast");
 		toast.messageLabel = Views.Label (toast.gameObject, "Message");
 		return toast.gameObject;
 	}
 
 	public static GameObject RateUsDialog ()
 	{
-		RateUsMenuListener dialog = Views.Node ("RateUsDialog", null).AddComponent<RateUsMenuListener> ();
+		RateUsMenuListener dialog = Views.Add<RateUsMenuListener> (null, "RateUsDialog");
 		Views.Button (dialog.gameObject, "RateNowButton", dialog.RateNowButtonClicked);
 		Views.Button (dialog.gameObject, "LaterButton", dialog.LaterButtonClicked);
 		return dialog.gameObject;

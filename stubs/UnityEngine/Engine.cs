@@ -48,7 +48,10 @@ namespace UnityEngine
 				if (!b.started && Alive(b)) { b.started = true; Send(b, "Start", null); }
 			SendAll(live, "Update");
 			foreach (GameObject g in objects.ToArray())
-				if (g.activeInHierarchy && g.GetComponent<Animation>()) g.GetComponent<Animation>().Step(Time.deltaTime);
+			{
+				Animation animation = g.GetComponent<Animation>();
+				if (animation && g.activeInHierarchy) animation.Step(Time.deltaTime);
+			}
 			SendAll(live, "LateUpdate");
 			SendAll(live, "OnGUI");
 			foreach (Object o in doomed.ToArray()) DestroyNow(o);
