@@ -26,6 +26,7 @@ public class LevelSelectionManager : MonoBehaviour
 		for (int i = continentNumber - 1; i < allTeams.Length; i += 6) {
 			teams.Add (allTeams [i]);
 		}
+		teams.Remove (GameConstants.mySelectedTeam);
 		return teams.ToArray ();
 	}
 }

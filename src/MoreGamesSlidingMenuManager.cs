@@ -49,7 +49,7 @@ public class MoreGamesSlidingMenuManager : MonoBehaviour {
 	
 	public void rateusButtonClicked(){
 	
-		ControllerScript.hasUserRatedApp();
+		ControllerScript.userHasRatedApp();
 		Application.OpenURL(GameConstants.ratepopubUrl);
 		
 	}

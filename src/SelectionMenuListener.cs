@@ -38,6 +38,7 @@ public class SelectionMenuListener : MonoBehaviour
 			startKnockout();
 		}
 		else if (GameConstants.coinsToUnlockKnockOut <= GameConstants.getCoins()) {
+			isTournmaentGoingToUnlock=false;
 			AlertDialogManager.AlertDialogConfirmButtonClicked+=AlertDialogConfirmButtonClicked;
 			AlertDialogManager.descriptionText ="Unlock KNOCKOUT MODE for "+ GameConstants.coinsToUnlockKnockOut +" coins";
 			AlertDialogManager.enableCloseButton=true;

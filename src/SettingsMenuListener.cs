@@ -106,19 +106,14 @@ public class SettingsMenuListener : MonoBehaviour {
 	private void AlertDialogConfirmButtonClicked(){
 	
 		if(isKnockoutAlertDialog){
-			GameConstants.SaveKnockoutStaticVariablesValue();
+			GameConstants.KnockoutQuitAndResetStaticVariables();
 		}else{
-			GameConstants.SavetournamentStaticVariablesValue();
+			GameConstants.tournamentQuitAndResetStaticVariables();
 		}
 		MenuManager.state = MenuManager.MenuState.SETTING_MENU;
 	
 	}
 	private void AlertDialogCancelButtonClicked(){
-		if(isKnockoutAlertDialog){
-			GameConstants.KnockoutQuitAndResetStaticVariables();
-		}else{
-			GameConstants.tournamentQuitAndResetStaticVariables();
-		}
 		MenuManager.state = MenuManager.MenuState.SETTING_MENU;
 	}
 	

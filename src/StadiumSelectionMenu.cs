@@ -78,6 +78,7 @@ public class StadiumSelectionMenu : MonoBehaviour {
 			nextButtonClicekd();
 		}else{
 			if(GameConstants.coinsToUnlockStadium3<=GameConstants.getCoins()){
+				isStadium2Unlock=false;
 				AlertDialogManager.AlertDialogConfirmButtonClicked+=AlertDialogConfirmButtonClicked;
 				AlertDialogManager.AlertDialogCancelButtonClicked+=AlertDialogCancelButtonClicked;
 				AlertDialogManager.descriptionText="Unlock STADIUM for "+GameConstants.coinsToUnlockStadium3+" coins";
@@ -146,7 +147,6 @@ public class StadiumSelectionMenu : MonoBehaviour {
 	
 	private void AlertDialogCancelButtonClicked(){
 		
-		Destroy(transform.root.gameObject);
 	}
 	
 	public void animateNextButton(){

@@ -20,6 +20,7 @@ public class TeamSelectionMenuListener : MainMenuListener{
 			GameConstants.mySelectedTeam=arrayOfTeamLogo[0];	
 		}
 		team1Logo.spriteName=GameConstants.mySelectedTeam;
+		indexOfTeam1=System.Array.IndexOf(arrayOfTeamLogo,GameConstants.mySelectedTeam);
 	}
 	
 	
@@ -116,6 +117,7 @@ public class TeamSelectionMenuListener : MainMenuListener{
 		team1Logo.spriteName=flag.name;
 		teamName.text=flag.name;
 		GameConstants.mySelectedTeam=flag.name;
+		indexOfTeam1=System.Array.IndexOf(arrayOfTeamLogo,flag.name);
 
 	}
 		
@@ -134,6 +136,7 @@ public class TeamSelectionMenuListener : MainMenuListener{
 	
 	private void AlertDialogCancelButtonClicked(){
 	
+		GameConstants.mySelectedTeam=prevSelectedTeam;
 		OpenSelectionMenu();
 	
 	}

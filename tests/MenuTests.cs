@@ -62,6 +62,8 @@ public class MenuTests : GameTest
 		Assert.Equal("VIE", Sprite("Team1Logo"));
 		Click("GER");
 		Assert.Equal("GER", Text("TeamName"));
+		Click("DownArrow");
+		Assert.Equal("IND", Sprite("Team1Logo"));
 		Click("BackButton");
 		Assert.NotNull(Find("MainMenu(Clone)"));
 		Click("SettingsButton");
@@ -70,6 +72,10 @@ public class MenuTests : GameTest
 		Click("BackButton");
 		Assert.NotNull(Find("SettingsMenu(Clone)"));
 		Assert.NotNull(Find("MainMenu(Clone)"));
+		SaveTeam("ITA");
+		Click("ChangeTeamButton");
+		Click("DownArrow");
+		Assert.Equal("JPN", Sprite("Team1Logo"));
 	}
 
 	[Fact]
@@ -78,6 +84,14 @@ public class MenuTests : GameTest
 		OpenModes();
 		GameConstants.knockoutMatchNumber = 2;
 		GameConstants.SaveKnockoutStaticVariablesValue();
+		Click("BackButton");
+		Click("SettingsButton");
+		Click("ChangeTeamButton");
+		Click("GER");
+		Click("NextButton");
+		Click("CancelButton");
+		Assert.Equal("BRA", GameConstants.mySelectedTeam);
+		Assert.Equal("BRA", PlayerPrefs.GetString("mySelectedTeam", ""));
 		Click("BackButton");
 		Click("SettingsButton");
 		Click("ChangeTeamButton");
@@ -169,12 +183,20 @@ public class MenuTests : GameTest
 		Click("Stadium3Button");
 		Assert.Equal("600", Text("ItemCost"));
 		Click("CancelButton");
-		GameConstants.updateCoins(400);
+		GameConstants.updateCoins(1000);
+		Click("Stadium2Button");
+		Click("CancelButton");
+		Click("Stadium3Button");
+		Click("ConfirmButton");
+		Assert.False(ControllerScript.isStadiumUnlock("stadium2"));
+		Assert.Equal(3, ControllerScript.getCurrentSelectedStadium());
+		Assert.NotNull(Find("VersusMenu(Clone)"));
+		Application.LoadLevel("MainMenuScene");
+		Frames(2);
+		Click("StadiumsButton");
 		Click("Stadium2Button");
 		Click("ConfirmButton");
 		Assert.Equal(100, GameConstants.getCoins());
-		Assert.Equal(2, ControllerScript.getCurrentSelectedStadium());
-		Assert.NotNull(Find("VersusMenu(Clone)"));
 		Application.LoadLevel("MainMenuScene");
 		Frames(2);
 		Click("StadiumsButton");
@@ -240,10 +262,23 @@ public class MenuTests : GameTest
 		Click("ShareButton");
 		Assert.False(ControllerScript.isFacebookSharingEnabled());
 		GameConstants.knockoutMatchNumber = 3;
+		GameConstants.SaveKnockoutStaticVariablesValue();
 		Click("ResetKnockoutButton");
 		Assert.Equal("All your progress will be lost ? ", Text("Description"));
 		Click("CancelButton");
-		Assert.Equal(0, GameConstants.knockoutMatchNumber);
+		Assert.Equal(3, PlayerPrefs.GetInt("knockoutMatchNumber", 0));
+		Click("ResetKnockoutButton");
+		Click("ConfirmButton");
+		Assert.Equal(0, PlayerPrefs.GetInt("knockoutMatchNumber", 3));
+		GameStorage.Save(new ArrayList { new tournamentTeam() });
+		Click("ResetTournamentButton");
+		Click("CancelButton");
+		GameStorage.Load();
+		Assert.Single(GameConstants.tournamentPlayingTeams);
+		Click("ResetTournamentButton");
+		Click("ConfirmButton");
+		GameStorage.Load();
+		Assert.Empty(GameConstants.tournamentPlayingTeams);
 		Click("TutorialButton");
 		Assert.NotNull(Find("TutorialMenu(Clone)"));
 		Click("CloseButton");
@@ -265,7 +300,11 @@ public class MenuTests : GameTest
 		Click("TournamentButton");
 		Click("CancelButton");
 		Assert.Equal(MenuManager.MenuState.SELECTION_MENU, MenuManager.state);
+		Click("KnockoutButton");
+		Click("ConfirmButton");
+		Assert.True(GameConstants.isKnockoutUnlocked());
 		Assert.False(GameConstants.isTournamentUnlock());
+		Assert.Equal(1500, GameConstants.getCoins());
 	}
 
 	[Fact]
@@ -299,6 +338,8 @@ public class MenuTests : GameTest
 		Assert.NotNull(Find("SlidingRateUsButton"));
 		Click("SlidingRateUsButton");
 		Assert.Contains("open url: " + GameConstants.ratepopubUrl, log.ToString());
+		Assert.True(ControllerScript.hasUserRatedApp());
+		PlayerPrefs.DeleteAll();
 		Click("KnobArrowButton");
 		Assert.Equal(1, Time.timeScale);
 		Assert.Null(Find("SlidingRateUsButton"));
@@ -343,11 +384,13 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void ContinentsShareAllTeams()
+	public void ContinentsShareAllTeamsButThePlayers()
 	{
+		GameConstants.mySelectedTeam = "PAK";
 		int shared = 0;
 		for (int continent = 1; continent <= 6; continent++)
 			shared += LevelSelectionManager.instance.teamsForContinent(continent).Length;
-		Assert.Equal(ControllerScript.getArrayOfTeams().Length, shared);
+		Assert.Equal(ControllerScript.getArrayOfTeams().Length - 1, shared);
+		Assert.DoesNotContain("PAK", LevelSelectionManager.instance.teamsForContinent(1));
 	}
 }
