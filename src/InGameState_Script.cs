@@ -117,6 +117,7 @@ public class InGameState_Script : MonoBehaviour
 			break;
 
 		case InGameState.GOAL_KICK:
+			placeBall (setPieceSpot);
 			timer -= Time.deltaTime;
 			if (timer <= 0) {
 				state = InGameState.GOAL_KICK_RUNNING;
@@ -124,6 +125,7 @@ public class InGameState_Script : MonoBehaviour
 			break;
 
 		case InGameState.GOAL_KICK_RUNNING:
+			placeBall (setPieceSpot);
 			if ((goalKeeper.transform.position - sphere.transform.position).magnitude < 0.8f) {
 				timer = 0.5f;
 				state = InGameState.GOAL_KICK_KICKING;
@@ -131,6 +133,7 @@ public class InGameState_Script : MonoBehaviour
 			break;
 
 		case InGameState.GOAL_KICK_KICKING:
+			placeBall (setPieceSpot);
 			timer -= Time.deltaTime;
 			if (timer <= 0) {
 				goalKeeper.GetComponent<GoalKeeper_Script> ().restartPlay ();
@@ -143,6 +146,15 @@ public class InGameState_Script : MonoBehaviour
 				PlayHalfTimeAnimation ();
 			}
 			break;
+		}
+	}
+
+	// the stands keep everyone within two strides of the lines
+	void LateUpdate ()
+	{
+		foreach (GameObject player in allPlayers) {
+			Vector3 position = player.transform.position;
+			player.transform.position = new Vector3 (Mathf.Clamp (position.x, -fieldHalfWidth - 2, fieldHalfWidth + 2), position.y, Mathf.Clamp (position.z, -fieldHalfLength - 2, fieldHalfLength + 2));
 		}
 	}
 
@@ -282,7 +294,8 @@ public class InGameState_Script : MonoBehaviour
 	{
 		goalKeeper = keeper;
 		keeper.GetComponent<GoalKeeper_Script> ().state = GoalKeeper_Script.GoalKeeper_State.GOAL_KICK;
-		placeBall (new Vector3 (0, 0, Mathf.Sign (keeper.transform.position.z) * (fieldHalfLength - 6)));
+		setPieceSpot = new Vector3 (0, 0, Mathf.Sign (keeper.transform.position.z) * (fieldHalfLength - 6));
+		placeBall (setPieceSpot);
 		timer = 1;
 		state = InGameState.GOAL_KICK;
 	}
@@ -346,6 +359,8 @@ public class InGameState_Script : MonoBehaviour
 	{
 		SoundEffectManager.instance.playWhistleSound ();
 		sphere.owner = null;
+		// nobody walking off may take the ball
+		sphere.GetComponent<SphereCollider> ().enabled = false;
 		setStates (allPlayers, Player_Script.Player_State.WALK_OUT_GROUND);
 		GameConstants.isHalfTimeAnimationRunning = true;
 		btnSkip.SetActive (true);
@@ -380,6 +395,7 @@ public class InGameState_Script : MonoBehaviour
 		secondHalf = true;
 		gameTime = 45;
 		GameConstants.isHalfTimeAnimationRunning = false;
+		sphere.GetComponent<SphereCollider> ().enabled = true;
 		kickOff (false);
 	}
 

@@ -157,11 +157,14 @@ public class MatchTests : GameTest
 		FramesUntil(() => Ball.owner == defender.gameObject, 300);
 	}
 
+	// With the stick held up all along and the player's team run far past the line, as a player may.
 	[Fact]
 	public void ThrowInCornerAndGoalKickRestartPlay()
 	{
 		Start();
 		KickOff();
+		Input.SetAxes(0, 1);
+		foreach (GameObject mate in GameObject.FindGameObjectsWithTag("PlayerTeam1")) mate.transform.position += new Vector3(0, 0, 200);
 		Roll("Oponent3", new Vector3(29, 0.25f, 10), new Vector3(10, 0, 0));
 		FramesUntil(() => game.state == InGameState_Script.InGameState.THROW_IN_DOING);
 		Assert.Equal("PlayerTeam1", game.candidateToThrowIn.tag);
@@ -180,6 +183,7 @@ public class MatchTests : GameTest
 		Roll("Player2", new Vector3(-10, 0.25f, 49), new Vector3(0, 0, 10));
 		FramesUntil(() => game.state == InGameState_Script.InGameState.GOAL_KICK, 30);
 		Assert.Equal(Find("GoalKeeper_Oponent"), game.goalKeeper);
+		GiveBall("Player1", Ball.transform.position, new Vector3(0, 0.22f, 100));
 		FramesUntil(() => game.state == InGameState_Script.InGameState.NONE, 600);
 		Frames(30);
 		Assert.True(Ball.transform.position.z < 40);
@@ -330,6 +334,7 @@ public class MatchTests : GameTest
 		Frames(10);
 		Assert.Equal(InGameState_Script.InGameState.BREAK_TIME, game.state);
 		Assert.Equal(Player_Script.Player_State.WALK_OUT_GROUND, Player("Oponent5").state);
+		Ball.transform.position = Player("Oponent5").transform.position;
 		Assert.Contains("sound: whistle", log.ToString());
 		FramesUntil(() => Find("SummaryMenu(Clone)"), 3000);
 		Frames(1);
