@@ -93,6 +93,10 @@ public void continueButtonClicked(){
 				
 				Instantiate(Resources.Load("SubMenus/MatchEndMenu_Tournament"));
 			}
+			else if(GameModeManager.mode==GameModeManager.GameMode.TRAINING){
+				MenuManager.state = MenuManager.MenuState.MAIN_MENU;
+				Application.LoadLevel("MainMenuScene");
+			}
 			
 			Destroy(gameObject.transform.root.gameObject);
 

@@ -480,11 +480,15 @@ public class MatchTests : GameTest
 	}
 
 	[Fact]
-	public void TrainingHidesTheScores()
+	public void TrainingHidesTheScoresAndEndsInTheMainMenu()
 	{
 		Start(GameModeManager.GameMode.TRAINING);
 		Assert.Null(Find("Score"));
 		Assert.NotNull(Find("PassButton"));
+		FullTime(0, 0);
+		Click("ContinueButton");
+		Frames(1);
+		Assert.NotNull(Find("MainMenu(Clone)"));
 	}
 
 	[Fact]
