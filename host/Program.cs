@@ -30,6 +30,11 @@ class Program
 		PlayerPrefs.Save();
 	}
 
+	static string Number(float value)
+	{
+		return value.ToString("0.00", CultureInfo.InvariantCulture);
+	}
+
 	// Runs one command; every command but show, frames and quit is followed by one frame (two when it loads
 	// a scene, so that the new scene's menu has started).
 	static bool Run(string[] words)
@@ -42,6 +47,9 @@ class Program
 			case "show":
 				Console.WriteLine("scene: " + Application.loadedLevelName);
 				foreach (string line in Engine.Describe()) Console.WriteLine(line);
+				foreach (string tag in new[] { "Ball", "PlayerTeam1", "OponentTeam", "GoalKeeper", "GoalKeeper_Oponent" })
+					foreach (GameObject g in GameObject.FindGameObjectsWithTag(tag))
+						Console.WriteLine(g.name + " at x " + Number(g.transform.position.x) + " z " + Number(g.transform.position.z));
 				return true;
 			case "frames":
 				for (int i = int.Parse(name); i > 0; i--) Engine.Frame();
@@ -62,9 +70,7 @@ class Program
 				Console.WriteLine("commands: click NAME, frames N, key NAME down|up, axis H V, touch NAME stationary|ended, show, quit");
 				return true;
 		}
-		string scene = Application.loadedLevelName;
-		Engine.Frame();
-		if (scene != Application.loadedLevelName) Engine.Frame();
+		if (Engine.Frame()) Engine.Frame();
 		return true;
 	}
 }

@@ -2,6 +2,7 @@
 // The host and the tests drive it; the game's views register their builders in prefabs and scenes.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 
@@ -37,7 +38,8 @@ namespace UnityEngine
 			Physics.Clear();
 		}
 
-		public static void Frame()
+		// Runs one frame; true when it ended by loading a scene.
+		public static bool Frame()
 		{
 			Time.unscaledDeltaTime = 1 / 60f;
 			Time.deltaTime = Time.timeScale / 60f;
@@ -57,7 +59,9 @@ namespace UnityEngine
 			foreach (Object o in doomed.ToArray()) DestroyNow(o);
 			doomed.Clear();
 			Input.EndFrame();
-			if (sceneToLoad != null) LoadScene();
+			bool loading = sceneToLoad != null;
+			if (loading) LoadScene();
+			return loading;
 		}
 
 		// Clicks the active object of that name as NGUI's camera does: press, release, click.
@@ -81,7 +85,7 @@ namespace UnityEngine
 			return true;
 		}
 
-		// Every active label's text and sprite's name, by object path.
+		// Every active label's text, sprite's name and slider's value, by object path.
 		public static List<string> Describe()
 		{
 			List<string> lines = new List<string>();
@@ -98,6 +102,7 @@ namespace UnityEngine
 			{
 				if (c is UILabel label) lines.Add(path + ": " + label.text);
 				if (c is UISprite sprite) lines.Add(path + " [" + sprite.spriteName + "]");
+				if (c is UISlider slider) lines.Add(path + " = " + slider.value.ToString("0.00", CultureInfo.InvariantCulture));
 			}
 			foreach (Transform child in t.children) Describe(child, path + "/", lines);
 		}
