@@ -411,6 +411,9 @@ public class InGameState_Script : MonoBehaviour
 		ControllerScript.recordAMatchComplete ();
 		if (score_local > score_visiting) {
 			ControllerScript.recordAMatchWon ();
+		} else {
+			PlayerPrefs.SetInt ("ContinounsMatchedWon", 0);
+			PlayerPrefs.Save ();
 		}
 		if (ControllerScript.matchDraw) {
 			unlockAchievement (AchievementManager.AchievementNames.DRAWAMATCH);

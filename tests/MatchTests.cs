@@ -423,6 +423,19 @@ public class MatchTests : GameTest
 	}
 
 	[Fact]
+	public void FiveWinsInARowCountFromTheLastDrawOrLoss()
+	{
+		for (int win = 0; win < 4; win++) ControllerScript.recordAMatchWon();
+		Start();
+		FullTime(0, 1);
+		Start();
+		FullTime(1, 0);
+		Assert.False(AchievementManager.IsAchievementUnlock(AchievementManager.AchievementNames.WIN5CONTINOUSMATHCES));
+		for (int win = 0; win < 4; win++) ControllerScript.recordAMatchWon();
+		Assert.True(AchievementManager.IsAchievementUnlock(AchievementManager.AchievementNames.WIN5CONTINOUSMATHCES));
+	}
+
+	[Fact]
 	public void KnockoutWinSavesTheNextMatchAndTheFinalIsVictory()
 	{
 		GameConstants.knockoutPlayingTeams.AddRange(new[] { "GER", "ITA", "ESP", "MEX" });
