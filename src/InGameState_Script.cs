@@ -66,6 +66,8 @@ public class InGameState_Script : MonoBehaviour
 		localKeeper = GameObject.FindGameObjectWithTag ("GoalKeeper");
 		visitingKeeper = GameObject.FindGameObjectWithTag ("GoalKeeper_Oponent");
 
+		// in a match only the crowd plays
+		MenuMusicController.instance.stop ();
 		GameStatsScript.resetStatsData ();
 		gameTime = 0;
 		GameConstants.isHalfTimeAnimationRunning = false;

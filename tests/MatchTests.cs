@@ -311,11 +311,13 @@ public class MatchTests : GameTest
 	public void EndingTheMatchGoesToTheMainMenuAndKeepsKnockoutProgress()
 	{
 		Start();
+		Assert.Contains("sound: stop MenuMusic", log.ToString());
 		Click("PauseButton");
 		Click("EndMatchButton");
 		Frames(1);
 		Assert.NotNull(Find("MainMenu(Clone)"));
 		Assert.Equal(1, Time.timeScale);
+		Assert.Contains("sound: play MenuMusic", log.ToString().Substring(log.ToString().IndexOf("sound: stop MenuMusic")));
 		GameConstants.knockoutMatchNumber = 2;
 		Start(GameModeManager.GameMode.KNOCKOUT);
 		Click("PauseButton");
