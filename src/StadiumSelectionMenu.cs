@@ -55,7 +55,6 @@ public class StadiumSelectionMenu : MonoBehaviour {
 			if(GameConstants.coinsToUnlockStadium2<=GameConstants.getCoins()){
 				isStadium2Unlock=true;
 				AlertDialogManager.AlertDialogConfirmButtonClicked+=AlertDialogConfirmButtonClicked;
-				AlertDialogManager.AlertDialogCancelButtonClicked+=AlertDialogCancelButtonClicked;
 				AlertDialogManager.descriptionText="Unlock STADIUM for "+GameConstants.coinsToUnlockStadium2+" coins";
 				AlertDialogManager.enableCloseButton=true;	
 				Instantiate(Resources.Load("SubMenus/AlertDialog"));
@@ -80,7 +79,6 @@ public class StadiumSelectionMenu : MonoBehaviour {
 			if(GameConstants.coinsToUnlockStadium3<=GameConstants.getCoins()){
 				isStadium2Unlock=false;
 				AlertDialogManager.AlertDialogConfirmButtonClicked+=AlertDialogConfirmButtonClicked;
-				AlertDialogManager.AlertDialogCancelButtonClicked+=AlertDialogCancelButtonClicked;
 				AlertDialogManager.descriptionText="Unlock STADIUM for "+GameConstants.coinsToUnlockStadium3+" coins";
 				AlertDialogManager.enableCloseButton=true;	
 				Instantiate(Resources.Load("SubMenus/AlertDialog"));
@@ -145,10 +143,6 @@ public class StadiumSelectionMenu : MonoBehaviour {
 	
 	}
 	
-	private void AlertDialogCancelButtonClicked(){
-		
-	}
-	
 	public void animateNextButton(){
 		iTween.ScaleFrom(nextButtonGameObject, iTween.Hash("x",2 ,"y",2 ,"z",2 ,"Time",1,"EaseType","easeOutBounce"));
 	}
@@ -177,6 +171,5 @@ public class StadiumSelectionMenu : MonoBehaviour {
 	
 	void OnDestroy() {
 		 AlertDialogManager.AlertDialogConfirmButtonClicked-=AlertDialogConfirmButtonClicked;
-		AlertDialogManager.AlertDialogCancelButtonClicked-=AlertDialogCancelButtonClicked;
 	 }
 }
