@@ -30,14 +30,16 @@ public class GameStorage:MonoBehaviour{
 		if(File.Exists(Application.persistentDataPath + "/playerInfo.dat")){
 			BinaryFormatter formatter = new BinaryFormatter();
 			FileStream file = File.Open(Application.persistentDataPath + "/playerInfo.dat",FileMode.Open);
-			GameConstants.tournamentPlayingTeams=(ArrayList) formatter.Deserialize(file);
-			for (int i = 0; i < GameConstants.tournamentPlayingTeams.Count; i++) {
-				tournamentTeam trn=((tournamentTeam)GameConstants.tournamentPlayingTeams[i]);
-				Debug.Log("load function . "+trn.name);
-				
+			try {
+				GameConstants.tournamentPlayingTeams=(ArrayList) formatter.Deserialize(file);
+				for (int i = 0; i < GameConstants.tournamentPlayingTeams.Count; i++) {
+					tournamentTeam trn=((tournamentTeam)GameConstants.tournamentPlayingTeams[i]);
+					Debug.Log("load function . "+trn.name);
+					
+				}
+			} finally {
+				file.Close();
 			}
-			
-			file.Close();
 			  Debug.Log(" playings team values dsaved file closed ");
 
 		}

@@ -36,6 +36,8 @@ public class KnockoutMatchEndMenuManager : MonoBehaviour
 						iTween.MoveFrom (nextMatchButton.gameObject.transform.GetChild (0).gameObject, iTween.Hash ("y", 73, "loopType", "loop", "isLocal", true, "Time", 1.0f));
 				}
 
+				menuTitleLabel.text = GameModeManager.KnockoutMatchTitle (GameConstants.knockoutMatchNumber);
+
 				if (isPlayerWonMatch) {
 						int scoreDiff = Camera.main.GetComponent<InGameState_Script> ().score_local - Camera.main.GetComponent<InGameState_Script> ().score_visiting;
 						matchSummaryText.text = "Yayy!!!... You won the Match by " + scoreDiff + " Goals";
@@ -67,8 +69,6 @@ public class KnockoutMatchEndMenuManager : MonoBehaviour
 						}
 			
 				}
-
-				menuTitleLabel.text = GameModeManager.KnockoutMatchTitle (GameConstants.knockoutMatchNumber);
 		
 		Debug.Log (GameConstants.knockoutMatchNumber + " " + GameConstants.knockoutTotalMatches);
 

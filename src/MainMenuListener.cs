@@ -72,8 +72,6 @@ public class MainMenuListener : MonoBehaviour
 
   public void LeaderboardButtonClicked ()
   {
-    PlayerPrefs.DeleteAll ();
-
     GameAnalyticsManager.SendCustomEvent("mainmenu:leaderboardButton");
   }
 

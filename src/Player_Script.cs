@@ -595,8 +595,6 @@ public class Player_Script : MonoBehaviour {
 							(sphere.gameObject.GetComponent<Rigidbody>()).isKinematic = false;
 							
 							(sphere.gameObject.GetComponent<Rigidbody>()).velocity = new Vector3(transform.forward.x*25, kickVelocityY, transform.forward.z*25);
-							
-							(sphere.gameObject.GetComponent<Rigidbody>()).isKinematic = true;
 						}
 						SoundEffectManager.instance.playKickSound();
 					}
@@ -683,14 +681,13 @@ public class Player_Script : MonoBehaviour {
 						// the clamp raises to 15.
 						float passingVelocity = distanceToMate*1.4f;
 						passingVelocity=Mathf.Clamp(passingVelocity, 15, 40);
-						// Velocity is written with isKinematic off, and the flag is then restored,
-						// so the ball's kinematic setting is left as it was found.
+						// A kinematic ball is set free before its velocity is written, so that it
+						// moves.
 						if (!sphere.gameObject.GetComponent<Rigidbody>().isKinematic) {
 							sphere.gameObject.GetComponent<Rigidbody>().velocity=new Vector3(passPosition.x*passingVelocity, passingVelocity/5, passPosition.z*passingVelocity);
 						} else {
 							sphere.gameObject.GetComponent<Rigidbody>().isKinematic=false;
 							sphere.gameObject.GetComponent<Rigidbody>().velocity=new Vector3(passPosition.x*passingVelocity, passingVelocity/5, passPosition.z*passingVelocity);
-							sphere.gameObject.GetComponent<Rigidbody>().isKinematic=true;
 						}
 						SoundEffectManager.instance.playPassSound();
 					} else {
@@ -699,7 +696,6 @@ public class Player_Script : MonoBehaviour {
 						} else {
 							sphere.gameObject.GetComponent<Rigidbody>().isKinematic=false;
 							sphere.gameObject.GetComponent<Rigidbody>().velocity=transform.forward*20;
-							sphere.gameObject.GetComponent<Rigidbody>().isKinematic=true;
 						}
 						SoundEffectManager.instance.playPassSound();
 					}
@@ -798,7 +794,7 @@ public class Player_Script : MonoBehaviour {
 					if (inputSteer==0 && targetRelativePosition.z < 0) {
 						inputSteer=10;
 					}
-					if (inputSteer > 0) {
+					if (inputSteer != 0) {
 						transform.Rotate(0,inputSteer*20,0);
 					}
 

@@ -130,4 +130,8 @@ public class SettingsMenuListener : MonoBehaviour {
 			}
 		}
 
+	void OnDestroy() {
+		AlertDialogManager.AlertDialogConfirmButtonClicked-=AlertDialogConfirmButtonClicked;
+		AlertDialogManager.AlertDialogCancelButtonClicked-=AlertDialogCancelButtonClicked;
+	}
 	}

@@ -7,16 +7,19 @@ public class Sprint_Script : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The last touch wins, and any touch that is off the button or moving clears sprint.
+	/// Any touch held still on the button sprints; without one, a touch that is off the button or
+	/// moving clears sprint.
 	/// </summary>
 	void Update () {
+		bool pressed = false;
 		for (int i = 0; i < Input.touchCount; i++) {
 			Touch touch = Input.touches[i];
 			if (touch.phase == TouchPhase.Stationary && GetComponent<GUITexture>().HitTest(touch.position)) {
+				pressed = true;
 				ControllerScript.sprintEnabled = true;
 				Debug.Log("Sprint Pressed");
 			}
-			else {
+			else if (!pressed) {
 				ControllerScript.sprintEnabled = false;
 				Debug.Log("Sprint Released");
 			}

@@ -69,6 +69,7 @@ public class TeamSelectionMenuListener : MainMenuListener{
 	
 	public void backButtonClicked(int backButton){
 		
+		GameConstants.mySelectedTeam=prevSelectedTeam;
 		if(MenuManager.previousState == MenuManager.MenuState.SETTING_MENU){// back when cliked from settings menu
 			Instantiate(Resources.Load("SubMenus/SettingsMenu"));
 			Instantiate(Resources.Load("Menus/MainMenu"));

@@ -82,6 +82,14 @@ public class MatchTests : GameTest
 		Assert.True(player.transform.position.x > 11);
 		Assert.Equal(player.gameObject, Ball.owner);
 		Assert.True(Ball.transform.position.x > player.transform.position.x);
+		Player_Script mate = Player("Player5");
+		Vector3 toBall = Ball.transform.position - mate.initialPosition;
+		mate.transform.position = mate.initialPosition;
+		mate.transform.LookAt(mate.initialPosition + new Vector3(toBall.z, 0, -toBall.x));
+		mate.state = Player_Script.Player_State.MOVE_AUTOMATIC;
+		Frames(10);
+		Vector3 seen = mate.transform.InverseTransformPoint(Ball.transform.position);
+		Assert.True(seen.z > 2 * Mathf.Abs(seen.x), "the ball is not ahead of " + mate.name + ": " + seen);
 	}
 
 	[Fact]
@@ -284,6 +292,9 @@ public class MatchTests : GameTest
 		Engine.Touch("SprintTouchButton", TouchPhase.Stationary);
 		Frames(1);
 		Assert.True(ControllerScript.sprintEnabled);
+		Engine.Touch("ShootTouchButton", TouchPhase.Stationary);
+		Frames(1);
+		Assert.True(ControllerScript.sprintEnabled);
 	}
 
 	[Fact]
@@ -447,7 +458,7 @@ public class MatchTests : GameTest
 		Frames(100);
 		Assert.Equal("200", Text("CoinsEarned"));
 		Assert.Equal("2_star", Sprite("Stars"));
-		Assert.Equal("QUARTER FINAL", Text("MenuTitle"));
+		Assert.Equal("ROUND OF 16", Text("MenuTitle"));
 		Assert.Equal(1, PlayerPrefs.GetInt("knockoutMatchNumber", 0));
 		Click("NextMatchButton");
 		Frames(1);

@@ -46,7 +46,7 @@ public class MenuTests : GameTest
 		Click("SettingsButton");
 		Assert.NotNull(Find("SettingsMenu(Clone)"));
 		Click("LeaderboardButton");
-		Assert.False(ControllerScript.hasUserRatedApp());
+		Assert.True(ControllerScript.hasUserRatedApp());
 		Click("StadiumsButton");
 		Assert.Equal("FRANCE", Text("StadiumName"));
 	}
@@ -285,10 +285,21 @@ public class MenuTests : GameTest
 		Assert.Null(Find("SettingsMenu(Clone)"));
 	}
 
-	// SettingsMenuListener never unsubscribes: a later dialog must not call it.
+	// A listener lasts for its own dialog and, in the settings, for its own menu: a later dialog must not call it.
 	[Fact]
 	public void DialogListenersLastForTheirOwnDialogOnly()
 	{
+		GameConstants.knockoutMatchNumber = 3;
+		GameConstants.SaveKnockoutStaticVariablesValue();
+		Click("SettingsButton");
+		Click("ResetKnockoutButton");
+		Click("CloseButton");
+		Find("AlertDialog(Clone)").SetActive(false); // left open under the next menu's dialog
+		Click("SettingsButton");
+		Click("ResetTournamentButton");
+		Click("ConfirmButton");
+		Assert.Equal(3, PlayerPrefs.GetInt("knockoutMatchNumber", 0));
+		Click("CloseButton");
 		OpenModes();
 		Click("BackButton");
 		Click("SettingsButton");
