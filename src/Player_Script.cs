@@ -314,7 +314,7 @@ public class Player_Script : MonoBehaviour {
 	/// Returns true as soon as any given player lies ahead (local z &gt; 0). It returns false for
 	/// an empty array or when all are level or behind.
 	/// </summary>
-	bool NoOneInFront(GameObject[] team_players) {
+	bool AnyoneInFront(GameObject[] team_players) {
 		foreach (GameObject player in team_players) {
 			Vector3 relativePlayerPos = transform.InverseTransformPoint(player.transform.position);
 			if (relativePlayerPos.z > 0f) {
@@ -342,7 +342,7 @@ public class Player_Script : MonoBehaviour {
 		transform.position += transform.forward*playerRunningSpeed*Time.deltaTime*STAMINA_FACTOR*Speed;
 		
 		timeToPass-=Time.deltaTime;
-		if (timeToPass < 0 && NoOneInFront(oponents)) {
+		if (timeToPass < 0 && AnyoneInFront(oponents)) {
 			// The float overload is used, so the next pass check comes after 1 to 5 seconds.
 			timeToPass=Random.Range(1,5f);
 			state=Player_State.PASSING;
@@ -433,8 +433,8 @@ public class Player_Script : MonoBehaviour {
 				
 			case Player_State.FORCE_SNATCH:
 				
-				Vector3 relativeVelocity = transform.InverseTransformPoint(sphere.transform.position);
-				inputSteer=relativeVelocity.x/relativeVelocity.magnitude;
+				Vector3 relativeBallPosition = transform.InverseTransformPoint(sphere.transform.position);
+				inputSteer=relativeBallPosition.x/relativeBallPosition.magnitude;
 				transform.Rotate(0,inputSteer*20,0);
 				
 				GetComponent<Animation>().Play("sprint_running");
@@ -447,9 +447,9 @@ public class Player_Script : MonoBehaviour {
 				
 				// The snatch completes when the ball is ahead within 0.5 units. Ownership is taken
 				// directly, without a collision.
-				if (relativeVelocity.z < 0.5f && relativeVelocity.z>=0) {
+				if (relativeBallPosition.z < 0.5f && relativeBallPosition.z>=0) {
 					
-					Debug.Log("--->>> Player_State.FORCE_SNATCH --> "+relativeVelocity.z);
+					Debug.Log("--->>> Player_State.FORCE_SNATCH --> "+relativeBallPosition.z);
 					
 					GetComponent<Animation>().Play("tackle");
 					state=Player_State.TACKLE;
@@ -761,10 +761,10 @@ public class Player_Script : MonoBehaviour {
 				} else {
 					Vector3 ballPosition=sphere.transform.position;
 					// This is a unit vector from this player towards the ball.
-					Vector3 ballToPlayerDirection = (ballPosition-transform.position).normalized;;
+					Vector3 playerToBallDirection = (ballPosition-transform.position).normalized;
 					
 					// The target is the anchor pushed maxDistanceFromPosition towards the ball.
-					Vector3 pointMustBe=initialPosition+ballToPlayerDirection*maxDistanceFromPosition;
+					Vector3 pointMustBe=initialPosition+playerToBallDirection*maxDistanceFromPosition;
 					
 					Vector3 targetRelativePosition;
 					
@@ -1004,8 +1004,8 @@ public class Player_Script : MonoBehaviour {
 	
 	
 	void runTowardsCenter() {
-		Vector3 relativePosition4 = transform.InverseTransformPoint(inGame.center.position);
-		inputSteer=relativePosition4.x/relativePosition4.magnitude;
+		Vector3 relativeCenterPosition = transform.InverseTransformPoint(inGame.center.position);
+		inputSteer=relativeCenterPosition.x/relativeCenterPosition.magnitude;
 		transform.Rotate(0,inputSteer*20,0);
 		playRunningAnimation();
 
@@ -1013,7 +1013,7 @@ public class Player_Script : MonoBehaviour {
 		float STAMINA_FACTOR = Mathf.Clamp(stamina/STAMINA_DIVIDER, STAMINA_MIN, STAMINA_MAX);
 		transform.position+= transform.forward*3*Time.deltaTime*STAMINA_FACTOR* Speed;
 		// The tackle clip fires once the centre is ahead within 0.5 units.
-		if (relativePosition4.z < 0.5f && relativePosition4.z >=0) {
+		if (relativeCenterPosition.z < 0.5f && relativeCenterPosition.z >=0) {
 			GetComponent<Animation>().Play("tackle"); 
 		}
 	}
