@@ -126,7 +126,7 @@ public class ControllerScript : MonoBehaviour
 		matchesWon++;
 		if(matchesWon == 10){
 			if(!AchievementManager.IsAchievementUnlock(AchievementManager.AchievementNames.WIN10MATCHES)){
-				GameObject achievementInstance =Instantiate(Resources.Load("SubMenus/AchievementDialog")) as GameObject;
+				Instantiate(Resources.Load("SubMenus/AchievementDialog"));
 				AchievementManager.UnlockAchievement(AchievementManager.AchievementNames.WIN10MATCHES);
 			}
 
@@ -138,7 +138,7 @@ public class ControllerScript : MonoBehaviour
 		matchesWon++;
 		if(matchesWon == 5){
 			if(!AchievementManager.IsAchievementUnlock(AchievementManager.AchievementNames.WIN5CONTINOUSMATHCES)){
-				GameObject achievementInstance =Instantiate(Resources.Load("SubMenus/AchievementDialog")) as GameObject;
+				Instantiate(Resources.Load("SubMenus/AchievementDialog"));
 				AchievementManager.UnlockAchievement(AchievementManager.AchievementNames.WIN5CONTINOUSMATHCES);
 			}
 

@@ -79,7 +79,7 @@ public class HudButtonListener : MonoBehaviour {
 		// This only acts while time is running, meaning timeScale is above zero.
 		if(Time.timeScale > 0)
 		{
-			GameObject pauseMenu = Instantiate(Resources.Load("SubMenus/PauseMenu")) as GameObject;
+			Instantiate(Resources.Load("SubMenus/PauseMenu"));
 			
 			GameObject gameCore = GameObject.FindGameObjectWithTag("UI");
 			if (gameCore != null)
@@ -152,7 +152,7 @@ public class HudButtonListener : MonoBehaviour {
 			}
 			else{
 				//showGoldenShoe Unlock Popup
-				GameObject goldenShoeUnlockPopup = Instantiate(Resources.Load("SubMenus/UnlimitedEnergyDialog")) as GameObject;
+				Instantiate(Resources.Load("SubMenus/UnlimitedEnergyDialog"));
 			}
 		}
 		else{
@@ -193,7 +193,7 @@ public class HudButtonListener : MonoBehaviour {
 			}else
 			{
 				//Spawn the dialog to buy or earn free snatches.
-				GameObject perfectSnatchesDialog = Instantiate(Resources.Load("SubMenus/PerfectSnatchDialog")) as GameObject;
+				Instantiate(Resources.Load("SubMenus/PerfectSnatchDialog"));
 			}
 		}
 		

@@ -57,7 +57,7 @@ public class KnockoutMatchEndMenuManager : MonoBehaviour
 				GameAnalyticsManager.SendCustomEvent("knockoutWin");
 								GameConstants.KnockoutQuitAndResetStaticVariables ();
 								if (!AchievementManager.IsAchievementUnlock (AchievementManager.AchievementNames.WINKNOCKOUT)) {
-										GameObject AchievementDialog = Instantiate (Resources.Load ("SubMenus/AchievementDialog")) as GameObject;
+										Instantiate (Resources.Load ("SubMenus/AchievementDialog"));
 										AchievementManager.UnlockAchievement (AchievementManager.AchievementNames.WINKNOCKOUT);
 								}
 

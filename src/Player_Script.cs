@@ -245,7 +245,6 @@ public class Player_Script : MonoBehaviour {
 				actualVelocityPlayer=transform.forward*actualPlayerRunningSpeed*Time.deltaTime*STAMINA_FACTOR*Speed;
 				transform.position+=actualVelocityPlayer;
 				
-				float aceleration=Vector3.Dot(oldVelocityPlayer.normalized, actualVelocityPlayer.normalized);
 
 			} else { // Rest Animation
 				playRestAnimation();

@@ -134,7 +134,7 @@ public class SelectionMenuListener : MonoBehaviour
 			Debug.Log ("isTournmaentGoingToUnlock");
 			GameConstants.updateCoins (GameConstants.getCoins () - GameConstants.coinsToUnlockTournament);
 			if(!AchievementManager.IsAchievementUnlock(AchievementManager.AchievementNames.UNLOCKTOURNAMENT)){
-				GameObject achievementInstance =Instantiate(Resources.Load("SubMenus/AchievementDialog")) as GameObject;
+				Instantiate(Resources.Load("SubMenus/AchievementDialog"));
 
 				AchievementManager.UnlockAchievement(AchievementManager.AchievementNames.UNLOCKTOURNAMENT);
 			}
@@ -145,7 +145,7 @@ public class SelectionMenuListener : MonoBehaviour
 			Debug.Log ("KnockOutIs Going to be unlocked");
 			GameConstants.updateCoins (GameConstants.getCoins () - GameConstants.coinsToUnlockKnockOut);
 			if(!AchievementManager.IsAchievementUnlock(AchievementManager.AchievementNames.UNLOCKKNOCKOUT)){
-				GameObject achievementInstance =Instantiate(Resources.Load("SubMenus/AchievementDialog")) as GameObject;
+				Instantiate(Resources.Load("SubMenus/AchievementDialog"));
 
 				AchievementManager.UnlockAchievement(AchievementManager.AchievementNames.UNLOCKKNOCKOUT);
 			}
