@@ -37,18 +37,18 @@ public class AchievementsMenuListener : MonoBehaviour
 		isSoundEnabled=	ControllerScript.isSoundOn();
 
 				progressSlider.value = 0.00f;
-				float totalMatchesWonint = ControllerScript.totalNumberOfMatchesWon ();
-				float totalMatchesPlayedint = ControllerScript.totalNumberOfMatchesPlayed ();
-				if (totalMatchesPlayedint <= 0) {
+				float matchesWon = ControllerScript.totalNumberOfMatchesWon ();
+				float matchesPlayed = ControllerScript.totalNumberOfMatchesPlayed ();
+				if (matchesPlayed <= 0) {
 						winPercentage = 0.00f;
 						totalMatchesWon.text = "0";
 						totalMatchesPlayed.text = "0";
 						percentageSliderLabel.text = winPercentage + "%";
 				} else {
-						winPercentage = (totalMatchesWonint / totalMatchesPlayedint) * 100;
+						winPercentage = (matchesWon / matchesPlayed) * 100;
 						Debug.Log ("winPercentage " + winPercentage);
-						totalMatchesWon.text = "" + totalMatchesWonint;
-						totalMatchesPlayed.text = "" + totalMatchesPlayedint;
+						totalMatchesWon.text = "" + matchesWon;
+						totalMatchesPlayed.text = "" + matchesPlayed;
 				}
 				
 				if (MenuManager.previousState == MenuManager.MenuState.MAIN_MENU) {
