@@ -45,7 +45,6 @@ public class Player_Script : MonoBehaviour {
 	public float Speed=1, Strong=1, Control=1; 
 	private float playerRunningSpeed=5; 
 	public Vector3 actualVelocityPlayer;
-	private Vector3 oldVelocityPlayer;
 	
 	public Sphere sphere;
 	
@@ -175,7 +174,6 @@ public class Player_Script : MonoBehaviour {
 			else if (sphere.fVertical!=0 || sphere.fHorizontal !=0) { //
 
 				sphere.isGoalKeeperHoldingBall=false;
-				oldVelocityPlayer=actualVelocityPlayer;
 				
 				float actualPlayerRunningSpeed=playerRunningSpeed;
 				if (sphere.owner==gameObject) {
